@@ -10,6 +10,8 @@ namespace Pop3KeyRemapper
 	{
 		public Label lblWait;
 
+		public Keys Key;
+
 		private Container components;
 
 		/// <summary>
@@ -52,8 +54,24 @@ namespace Pop3KeyRemapper
 			base.ResumeLayout(false);
 		}
 
+		private void KeyInputWait_Load(object sender, EventArgs e)
+		{
+			this.Key = Keys.None;
+		}
+
+		private void KeyInputWait_KeyDown(object sender, KeyEventArgs e)
+		{
+			this.Key = e.KeyCode;
+			base.Close();
+		}
+
 		private void KeyInputWait_KeyPress(object sender, KeyPressEventArgs e)
 		{
+		}
+
+		private void KeyInputWait_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			base.DialogResult = (this.Key != Keys.None) ? DialogResult.OK : DialogResult.Cancel;
 		}
 
 		protected override void Dispose(bool disposing)
