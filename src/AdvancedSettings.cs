@@ -38,6 +38,10 @@ namespace Pop3KeyRemapper
 		private Label labelError;
 		private Container components;
 
+		public ActionFlags AFlags;
+		public ShiftFlags SFlags;
+		public int ASCIIKey;
+
 		public AdvancedSettings()
 		{
 			InitializeComponent();
@@ -315,6 +319,51 @@ namespace Pop3KeyRemapper
 			base.ResumeLayout(false);
 		}
 
+		private void AdvancedSettings_Load(object sender, EventArgs e)
+		{
+			foreach (CheckBox checkBox in this.groupBox1.Controls)
+			{
+				checkBox.Checked = ((int)this.AFlags & (1 << checkBox.TabIndex)) != 0;
+			}
+			foreach (CheckBox checkBox in this.groupBox4.Controls)
+			{
+				checkBox.Checked = ((int)this.SFlags & (1 << checkBox.TabIndex)) != 0;
+			}
+			this.tbASCIIKey.Text = this.ASCIIKey.ToString();
+			for (int r = 0; r < 32; r++)
+			{
+				this.lvASCIITable.Items.Add(new ListViewItem(new string[]
+				{
+					(r + 32).ToString(),
+					((char)(r + 32)).ToString(),
+					(r + 64).ToString(),
+					((char)(r + 64)).ToString(),
+					(r + 96).ToString(),
+					((char)(r + 96)).ToString()
+				}));
+			}
+			this.labelError.Visible = (this.AFlags & ActionFlags.ASCII) == 0;
+		}
+
+		private static int Follow(int flags, object sender)
+		{
+			CheckBox checkBox = (CheckBox)sender;
+			int flag = 1 << checkBox.TabIndex;
+			return checkBox.Checked ? (flags | flag) : (flags & ~flag);
+		}
+
+		private void chbAFlag_CheckedChanged(object sender, EventArgs e)
+		{
+			this.AFlags = (ActionFlags)AdvancedSettings.Follow((int)this.AFlags, sender);
+			this.labelError.Text = "Action doesn't have ASCII flag.";
+			this.labelError.Visible = (this.AFlags & ActionFlags.ASCII) == 0;
+		}
+
+		private void chbSFlag_CheckedChanged(object sender, EventArgs e)
+		{
+			this.SFlags = (ShiftFlags)AdvancedSettings.Follow((int)this.SFlags, sender);
+		}
+
 		/// <summary>
 		/// Fires on every toggle of either mode flag, whether checking or unchecking, so each click
 		/// shows the box once.
@@ -333,6 +382,23 @@ namespace Pop3KeyRemapper
 			{
 				e.Handled = true;
 			}
+		}
+
+		private void AdvancedSettings_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			if ((this.AFlags & ActionFlags.ASCII) == 0)
+			{
+				return;
+			}
+			int key;
+			if (!int.TryParse(this.tbASCIIKey.Text, out key) || key < 0 || key > 127)
+			{
+				this.labelError.Text = "ASCII key must be a number from 0 to 127.";
+				this.labelError.Visible = true;
+				e.Cancel = true;
+				return;
+			}
+			this.ASCIIKey = key;
 		}
 
 		protected override void Dispose(bool disposing)
@@ -356,5 +422,27 @@ namespace Pop3KeyRemapper
 			}
 			base.Dispose(false);
 		}
+	}
+
+	[Flags]
+	public enum ActionFlags
+	{
+		PRESS = 1,
+		HOLD = 2,
+		RELEASE = 4,
+		INKEY = 8,
+		ASCII = 16
+	}
+
+	[Flags]
+	public enum ShiftFlags
+	{
+		SHIFT = 1,
+		CONTROL = 2,
+		ALT = 4,
+		DONT_CARE_SHIFT = 8,
+		DONT_CARE_CONTROL = 16,
+		DONT_CARE_ALT = 32,
+		DONT_CARE = 64
 	}
 }
